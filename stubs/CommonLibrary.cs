@@ -1,4 +1,4 @@
-// Stand-in for the common library, which can't be had: what the agent uses, in memory.
+// Stand-in for the common library: what the agent uses, in memory.
 using System.Collections.Generic;
 
 namespace Fenlalio.CommonLibrary.Entities
@@ -33,11 +33,7 @@ namespace Fenlalio.CommonLibrary.Entities.Communications
         public static class Repository
         {
             public static List<OutboxItem> Items = new();
-            public static void Save(OutboxItem item)
-            {
-                Items.Add(item);
-                item.Id = Items.Count;
-            }
+            public static void Save(OutboxItem item) { Items.Add(item); item.Id = Items.Count; }
         }
     }
 }
