@@ -28,7 +28,7 @@ namespace Fenlalio.CommonLibrary.Entities.Communications
         public System.DateTime Timestamp;
         public Entities.EntityList<CommunicationAddress> Recipients;
         public long Id;
-        public int Priority;
+        public long Priority;
 
         public static class Repository
         {
