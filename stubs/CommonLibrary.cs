@@ -26,7 +26,7 @@ namespace Fenlalio.CommonLibrary.Entities.Communications
     {
         public OutboxStateEnum State;
         public System.DateTime Timestamp;
-        public Entities.EntityList<CommunicationAddress> Recipients;
+        public EntityList<CommunicationAddress> Recipients;
         public long Id;
         public long Priority;
 
